@@ -9,6 +9,7 @@ namespace Lyrics
 
         private System.Windows.Forms.TextBox textBoxSong;
         private System.Windows.Forms.Button buttonSearch;
+        private System.Windows.Forms.Button buttonMail;
         private System.Windows.Forms.Panel panelSearch;
         private Browser.MouseSafeWebBrowser browser;
     }

@@ -33,6 +33,7 @@ namespace Lyrics
         {
             this.textBoxSong = new TextBox();
             this.buttonSearch = new Button();
+            this.buttonMail = new Button();
             this.panelSearch = new Panel();
             this.browser = new Browser.MouseSafeWebBrowser();
             this.panelSearch.SuspendLayout();
@@ -43,13 +44,13 @@ namespace Lyrics
             this.textBoxSong.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right)));
             this.textBoxSong.Location = new Point(8, 8);
             this.textBoxSong.Name = "textBoxSong";
-            this.textBoxSong.Size = new Size(395, 20);
+            this.textBoxSong.Size = new Size(314, 20);
             this.textBoxSong.TabIndex = 0;
             // 
             // buttonSearch
             // 
             this.buttonSearch.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
-            this.buttonSearch.Location = new Point(409, 6);
+            this.buttonSearch.Location = new Point(328, 6);
             this.buttonSearch.Name = "buttonSearch";
             this.buttonSearch.Size = new Size(75, 23);
             this.buttonSearch.TabIndex = 1;
@@ -57,10 +58,23 @@ namespace Lyrics
             this.buttonSearch.UseVisualStyleBackColor = true;
             this.buttonSearch.Click += new EventHandler(this.buttonSearch_Click);
             // 
+            // buttonMail
+            // 
+            this.buttonMail.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+            this.buttonMail.Enabled = false;
+            this.buttonMail.Location = new Point(409, 6);
+            this.buttonMail.Name = "buttonMail";
+            this.buttonMail.Size = new Size(75, 23);
+            this.buttonMail.TabIndex = 2;
+            this.buttonMail.Text = "E-mail";
+            this.buttonMail.UseVisualStyleBackColor = true;
+            this.buttonMail.Click += new EventHandler(this.buttonMail_Click);
+            // 
             // panelSearch
             // 
             this.panelSearch.Controls.Add(this.textBoxSong);
             this.panelSearch.Controls.Add(this.buttonSearch);
+            this.panelSearch.Controls.Add(this.buttonMail);
             this.panelSearch.Dock = DockStyle.Top;
             this.panelSearch.Location = new Point(0, 0);
             this.panelSearch.Name = "panelSearch";
@@ -121,6 +135,12 @@ namespace Lyrics
             shownLyrics = lyrics;
             browser.DocumentText = "<html><body><h2>" + WebUtility.HtmlEncode(title) + "</h2><pre>"
                 + WebUtility.HtmlEncode(lyrics) + "</pre></body></html>";
+            buttonMail.Enabled = true;
+        }
+
+        private void buttonMail_Click(object sender, EventArgs e)
+        {
+            new Mail.MapiMailSender().SendMailWithDialog(shownTitle, shownLyrics);
         }
     }
 }

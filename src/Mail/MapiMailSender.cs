@@ -115,7 +115,7 @@ namespace Mail
             int iSize = Marshal.SizeOf(typeof(Lyrics.MapiRecipDesc));
             IntPtr ptrIntPtr = Marshal.AllocHGlobal(recipients.Count * iSize);
 
-            int ptr = (int)ptrIntPtr;
+            long ptr = (long)ptrIntPtr;
             foreach (Lyrics.MapiRecipDesc recip in recipients)
             {
                 Marshal.StructureToPtr(recip, (IntPtr)ptr, false);
@@ -142,7 +142,7 @@ namespace Mail
                                            position = -1
                                        };
 
-            int ptr = (int)ptrIntPtr;
+            long ptr = (long)ptrIntPtr;
             foreach (string strAttachment in attachments)
             {
                 fileDesc.name = Path.GetFileName(strAttachment);
@@ -158,11 +158,11 @@ namespace Mail
         void Cleanup(ref Lyrics.MapiMessage mapiMessage)
         {
             int size = Marshal.SizeOf(typeof(Lyrics.MapiRecipDesc));
-            int ptr = 0;
+            long ptr = 0;
 
             if (mapiMessage.recips != IntPtr.Zero)
             {
-                ptr = (int)mapiMessage.recips;
+                ptr = (long)mapiMessage.recips;
                 for (int i = 0; i < mapiMessage.recipCount; i++)
                 {
                     Marshal.DestroyStructure((IntPtr)ptr, typeof(Lyrics.MapiRecipDesc));
@@ -174,7 +174,7 @@ namespace Mail
             if (mapiMessage.files != IntPtr.Zero)
             {
                 size = Marshal.SizeOf(typeof(Lyrics.MapiFileDesc));
-                ptr = (int)mapiMessage.files;
+                ptr = (long)mapiMessage.files;
                 for (int i = 0; i < mapiMessage.fileCount; i++)
                 {
                     Marshal.DestroyStructure((IntPtr)ptr, typeof(Lyrics.MapiFileDesc));

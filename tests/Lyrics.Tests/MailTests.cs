@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using Mail;
+using Xunit;
+
+namespace Lyrics.Tests
+{
+    // Runs against the MAPI32 stand-in (stubs/mapi32.c), which writes each message to $MAPI_OUTBOX.
+    public class MailTests
+    {
+        [Fact]
+        public void SendMailHandsSubjectBodyRecipientsAndAttachmentToMapi()
+        {
+            string outbox = Path.GetTempFileName();
+            string attachment = Path.GetTempFileName();
+            Environment.SetEnvironmentVariable("MAPI_OUTBOX", outbox);
+            MapiMailSender sender = new MapiMailSender();
+            sender.AddToRecipient("to@example.org");
+            sender.AddCcRecipient("cc@example.org");
+            sender.AddAttachment(attachment);
+
+            Assert.Equal(0, sender.SendMail("Kettle Song", "Put the kettle on"));
+
+            string[] lines = File.ReadAllLines(outbox);
+            Assert.Contains("subject: Kettle Song", lines);
+            Assert.Contains("body: Put the kettle on", lines);
+            Assert.Contains("recipient: 1 to@example.org", lines);
+            Assert.Contains("recipient: 2 cc@example.org", lines);
+            Assert.Contains("attachment: " + Path.GetFileName(attachment) + " " + attachment, lines);
+        }
+    }
+}

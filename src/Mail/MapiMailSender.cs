@@ -90,8 +90,9 @@ namespace Mail
             
             if (lastError > 1) MessageBox.Show(StringDecoder.DecodeBase64Text("TQBBAFAASQBTAGUAbgBkAE0AYQBpAGwAIABmAGEAaQBsAGUAZAAhACAA") + GetLastErrorMessage(), StringDecoder.DecodeBase64Text("TQBBAFAASQBTAGUAbgBkAE0AYQBpAGwA"));
 
+            int error = lastError;
             Cleanup(ref objMapiMessage);
-            return lastError;
+            return error;
         }
 
         bool AddRecipientOfType(string address, RecipientType iRecipClass)

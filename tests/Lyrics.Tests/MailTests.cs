@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Mail;
 using Xunit;
 
@@ -27,6 +29,13 @@ namespace Lyrics.Tests
             Assert.Contains("recipient: 1 to@example.org", lines);
             Assert.Contains("recipient: 2 cc@example.org", lines);
             Assert.Contains("attachment: " + Path.GetFileName(attachment) + " " + attachment, lines);
+
+            // The recipients went with the sent message, so the next one is refused; its error box is closed here.
+            Timer closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+            closer.Start();
+            Assert.Equal(25, sender.SendMail("Kettle Song", "Put the kettle on"));
+            closer.Stop();
         }
     }
 }

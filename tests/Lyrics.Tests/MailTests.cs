@@ -5,6 +5,9 @@ using System.Windows.Forms;
 using Mail;
 using Xunit;
 
+// WinForms under Mono takes one thread at a time, so the tests that open forms run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Lyrics.Tests
 {
     // Runs against the MAPI32 stand-in (stubs/mapi32.c), which writes each message to $MAPI_OUTBOX.

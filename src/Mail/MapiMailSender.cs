@@ -70,12 +70,12 @@ namespace Mail
         
         public int SendMailWithDialog(string subject, string body)
         {
-            return SendMessage(subject, body, 9);
+            return SendMessage(subject, body, MapiLogonUi | MapiDialog);
         }
 
         public int SendMail(string subject, string body)
         {
-            return SendMessage(subject, body, 1);
+            return SendMessage(subject, body, MapiLogonUi);
         }
 
         int SendMessage(string subject, string body, int flg)

@@ -10,6 +10,6 @@ namespace Forms
 		private System.Windows.Forms.Button buttonCancel;
 		private System.Windows.Forms.Button buttonOk;
 		private System.Windows.Forms.ListBox listBox;
-		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.Panel panelButtons;
 	}
 }

@@ -30,8 +30,8 @@ namespace Forms
             this.buttonCancel = new Button();
             this.buttonOk = new Button();
             this.listBox = new ListBox();
-            this.panel1 = new Panel();
-            this.panel1.SuspendLayout();
+            this.panelButtons = new Panel();
+            this.panelButtons.SuspendLayout();
             this.SuspendLayout();
             // 
             // buttonCancel
@@ -65,15 +65,15 @@ namespace Forms
             this.listBox.Size = new Size(292, 225);
             this.listBox.TabIndex = 2;
             // 
-            // panel1
+            // panelButtons
             // 
-            this.panel1.Controls.Add(this.buttonCancel);
-            this.panel1.Controls.Add(this.buttonOk);
-            this.panel1.Dock = DockStyle.Bottom;
-            this.panel1.Location = new Point(0, 231);
-            this.panel1.Name = StringDecoder.DecodeBase64Text("cABhAG4AZQBsAEIAdQB0AHQAbwBuAHMA");
-            this.panel1.Size = new Size(292, 35);
-            this.panel1.TabIndex = 3;
+            this.panelButtons.Controls.Add(this.buttonCancel);
+            this.panelButtons.Controls.Add(this.buttonOk);
+            this.panelButtons.Dock = DockStyle.Bottom;
+            this.panelButtons.Location = new Point(0, 231);
+            this.panelButtons.Name = StringDecoder.DecodeBase64Text("cABhAG4AZQBsAEIAdQB0AHQAbwBuAHMA");
+            this.panelButtons.Size = new Size(292, 35);
+            this.panelButtons.TabIndex = 3;
             // 
             // SelectPageWindow
             // 
@@ -83,10 +83,10 @@ namespace Forms
             this.CancelButton = this.buttonCancel;
             this.ClientSize = new Size(292, 266);
             this.Controls.Add(this.listBox);
-            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.panelButtons);
             this.Name = StringDecoder.DecodeBase64Text("cwBlAGwAZQBjAHQAUABhAGcAZQBXAGkAbgBkAG8AdwA=");
             this.Text = StringDecoder.DecodeBase64Text("QwBoAG8AbwBzAGUAIABNAHAAMwA=");
-            this.panel1.ResumeLayout(false);
+            this.panelButtons.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 

@@ -100,9 +100,9 @@ namespace Forms
             this.listBox.Items.Clear();
             if (pageInfos != null)
             {
-                for (int i = pageInfos.Count, j = 0; j < i; ++j)
+                for (int i = 0; i < pageInfos.Count; ++i)
                 {
-                    this.listBox.Items.Add(pageInfos[j]);
+                    this.listBox.Items.Add(pageInfos[i]);
                 }
             }
         }

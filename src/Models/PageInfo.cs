@@ -5,10 +5,10 @@ namespace Models
         public string Page;
         public string Title;
 
-        internal PageInfo(string page, string name)
+        internal PageInfo(string page, string title)
         {
             Page = page;
-            Title = name;
+            Title = title;
         }
 
         public override string ToString()
